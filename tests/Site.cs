@@ -26,7 +26,6 @@ namespace Anime.Tests
 
         public static HttpClient Browser() => new HttpClient { BaseAddress = new Uri("http://127.0.0.1:8090") };
 
-        // Values are bound as @1, @2, …
         public static void Sql(string sql, params string[] values)
         {
             var sqlite = new ProcessStartInfo("sqlite3") { ArgumentList = { Path.Combine(Root, "src/App_Data/Anime.db") } };

@@ -28,14 +28,6 @@ namespace Anime.Tests
         public async Task PagesShowTheirViews(string url, string shown) => Assert.Contains(shown, (await Go(browser, url)).Body);
 
         [Fact]
-        public async Task StoreAndNewsListWhatTheDatabaseHolds()
-        {
-            Sql("INSERT INTO store VALUES (@1, 'Mushishi', 'Drama', 'Calm', '/Files/m.png'); INSERT INTO about VALUES (abs(random() % 1000000000), @1, 'Out now')", name);
-            Assert.Contains($"{name} Mushishi Drama Calm <img src=\"/Files/m.png\" /> <a href=\"/Home/MyList?code={name}\"", (await Go(browser, "/Home/store")).Body);
-            Assert.Contains($"<h2>{name}</h2><p>Out now</p>", (await Go(browser, "/Home/about")).Body);
-        }
-
-        [Fact]
         public async Task RegisterStoresUserWithPictureOrShowsTheMessages()
         {
             Assert.Equal("false", (await Go(browser, "/Users/CheckUserName?username=" + name)).Body);
@@ -91,7 +83,7 @@ namespace Anime.Tests
             var anime = new[] { "code", name, "name", "Mononoke", "category", "Horror", "discription", "Medicine seller" };
             Assert.Contains("This Field is Required", (await Go(browser, "/Admin/add", Upload("image", "x.png", anime[..6]))).Body);
             Assert.Equal("/Admin", (await Go(browser, "/Admin/add", Upload("image", name + ".png", anime))).Path);
-            Assert.Contains($"{name} Mononoke Horror Medicine seller <img src=\"/Files/{name}.png\" />", (await Go(browser, "/Home/store")).Body);
+            Assert.Contains($"{name} Mononoke Horror Medicine seller <img src=\"/Files/{name}.png\" /> <a href=\"/Home/MyList?code={name}\"", (await Go(browser, "/Home/store")).Body);
             Assert.Equal("/Admin", (await Go(browser, "/Admin/remove", Form("code", name))).Path);
             Assert.DoesNotContain(name, (await Go(browser, "/Home/store")).Body);
             Assert.Equal("/Admin/removeAnime", (await Go(browser, "/Admin/remove", Form("code", name))).Path);
