@@ -17,6 +17,12 @@ namespace Anime.Tests
 
         async Task<string> Login(string password = "pw1") => (await Go(browser, "/Users/login", Form("username", name, "password", password))).Path;
 
+        async Task<string> AdminLogin(string password = "pw")
+        {
+            Sql("INSERT OR IGNORE INTO admins VALUES (@1, 'root', 'root@example.com', 'pw')", name);
+            return (await Go(browser, "/Admin/login", Form("Id", name, "name", "root", "email", "root@example.com", "password", password))).Path;
+        }
+
         [Theory]
         [InlineData("/", "/Home/store")]
         [InlineData("/Home/mainIndex", "/Home/logout")]
@@ -70,16 +76,14 @@ namespace Anime.Tests
         [Fact]
         public async Task AdminLoginNeedsEveryFieldToMatch()
         {
-            Sql("INSERT INTO admins VALUES (@1, 'root', 'root@example.com', 'secret12')", name);
-            var fields = new[] { "Id", name, "name", "root", "email", "root@example.com", "password", "secret12" };
-            Assert.Equal("/Admin", (await Go(browser, "/Admin/login", Form(fields))).Path);
-            fields[3] = "other";
-            Assert.Contains("action=\"/Admin/login\"", (await Go(browser, "/Admin/login", Form(fields))).Body);
+            Assert.Equal("/Admin/login", await AdminLogin("wrong"));
+            Assert.Equal("/Admin", await AdminLogin());
         }
 
         [Fact]
         public async Task AdminAddsAndRemovesAnime()
         {
+            await AdminLogin();
             var anime = new[] { "code", name, "name", "Mononoke", "category", "Horror", "discription", "Medicine seller" };
             Assert.Contains("This Field is Required", (await Go(browser, "/Admin/add", Upload("image", "x.png", anime[..6]))).Body);
             Assert.Equal("/Admin", (await Go(browser, "/Admin/add", Upload("image", name + ".png", anime))).Path);
@@ -93,6 +97,7 @@ namespace Anime.Tests
         public async Task AdminAddsNews()
         {
             var id = Random.Shared.Next().ToString();
+            await AdminLogin();
             Assert.Contains("This field is Required", (await Go(browser, "/Admin/addnews", Form("Id", id, "heading", name))).Body);
             Assert.Equal("/Admin", (await Go(browser, "/Admin/addnews", Form("Id", id, "heading", name, "news", "Out now"))).Path);
             Assert.Contains($"<h2>{name}</h2><p>Out now</p>", (await Go(browser, "/Home/about")).Body);
@@ -102,6 +107,8 @@ namespace Anime.Tests
         public async Task AdminRemovesUser()
         {
             await Register();
+            Assert.Equal("/Admin/deleteUser", (await Go(browser, "/Admin/deleteUser", Form("username", name))).Path);
+            await AdminLogin();
             Assert.Equal("/Admin", (await Go(browser, "/Admin/deleteUser", Form("username", name))).Path);
             Assert.Equal("/Users/login", await Login());
             Assert.Equal("/Admin/removeUser", (await Go(browser, "/Admin/deleteUser", Form("username", name))).Path);

@@ -23,6 +23,7 @@ namespace Anime.Controllers
         [HttpPost]
         public ActionResult add(store s)
         {
+            if (Session["Admin"] == null) { return View("adminLogin"); }
             if (ModelState.IsValid)
             {
                 for (int i = 0; i < Request.Files.Count; i++)
@@ -47,6 +48,7 @@ namespace Anime.Controllers
         [HttpPost]
         public ActionResult addnews(about a)
         {
+            if (Session["Admin"] == null) { return View("adminLogin"); }
             if (ModelState.IsValid)
             {
                 db.about.Add(a);
@@ -63,6 +65,7 @@ namespace Anime.Controllers
         [HttpPost]
         public ActionResult remove(string code)
         {
+            if (Session["Admin"] == null) { return View("adminLogin"); }
             store s = db.store.Find(code);
             if (s == null)
             {
@@ -92,6 +95,7 @@ namespace Anime.Controllers
             {
                 if (email.Equals(ad.email) && pass.Equals(ad.password) && name.Equals(ad.name))
                 {
+                    Session["Admin"] = Id;
                     return RedirectToAction("index", "Admin");
                 }
                 else { return View("adminLogin"); }
@@ -105,6 +109,7 @@ namespace Anime.Controllers
         [HttpPost]
         public ActionResult deleteUser(string username)
         {
+            if (Session["Admin"] == null) { return View("adminLogin"); }
             users u = db.users.Find(username);
             if (u == null)
             {
