@@ -29,8 +29,9 @@ namespace Anime.Controllers
                 for (int i = 0; i < Request.Files.Count; i++)
                 {
                     HttpPostedFileBase file = Request.Files[i];
-                    file.SaveAs(Server.MapPath("/Files/" + file.FileName));
-                    s.image = "/Files/" + file.FileName;
+                    String fileName = System.IO.Path.GetFileName(file.FileName);
+                    file.SaveAs(Server.MapPath("/Files/" + fileName));
+                    s.image = "/Files/" + fileName;
                 }
                 db.store.Add(s);
                 db.SaveChanges();

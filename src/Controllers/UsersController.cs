@@ -39,8 +39,9 @@ namespace Anime.Controllers
                 for (int i = 0; i < Request.Files.Count; i++)
                 {
                     HttpPostedFileBase file = Request.Files[i];
-                    file.SaveAs(Server.MapPath("/Files/" + file.FileName));
-                    s.profile = "/Files/" + file.FileName;
+                    String fileName = System.IO.Path.GetFileName(file.FileName);
+                    file.SaveAs(Server.MapPath("/Files/" + fileName));
+                    s.profile = "/Files/" + fileName;
                 }
                 db.users.Add(s);
                 db.SaveChanges();
