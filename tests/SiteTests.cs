@@ -8,9 +8,9 @@ namespace Anime.Tests
         readonly HttpClient browser = Browser();
         readonly string name = Guid.NewGuid().ToString("N")[..12];
 
-        async Task Register()
+        async Task Register(string picture = null)
         {
-            var (path, _) = await Go(browser, "/Users/Register", Upload("profile", name + ".png", "firstname", "Ann", "lastname", "Lee",
+            var (path, _) = await Go(browser, "/Users/Register", Upload("profile", picture ?? name + ".png", "firstname", "Ann", "lastname", "Lee",
                 "email", "ann@example.com", "password", "pw1", "secretquestion", "Pet?", "secretanswer", "cat", "username", name));
             Assert.Equal("/Users/login", path);
         }
@@ -63,7 +63,7 @@ namespace Anime.Tests
         [Fact]
         public async Task ResetPasswordNeedsTheSecretAnswer()
         {
-            await Register();
+            await Register("\"\"");
             Assert.Equal("\"Pet?\"", (await Go(browser, "/Users/checkUser?username=" + name)).Body);
             Assert.Equal("false", (await Go(browser, "/Users/checkUser?username=nobody")).Body);
             Assert.Equal("/Users/forgetpassword", (await Go(browser, "/Users/resetPassword", Form("username", name, "secretanswer", "dog"))).Path);

@@ -40,6 +40,7 @@ namespace Anime.Controllers
                 {
                     HttpPostedFileBase file = Request.Files[i];
                     String fileName = System.IO.Path.GetFileName(file.FileName);
+                    if (fileName == "") { continue; }
                     file.SaveAs(Server.MapPath("/Files/" + fileName));
                     s.profile = "/Files/" + fileName;
                 }
