@@ -29,7 +29,7 @@ namespace Anime.Tests
         public static void Sql(string sql, params string[] values)
         {
             var sqlite = new ProcessStartInfo("sqlite3") { ArgumentList = { Path.Combine(Root, "src/App_Data/Anime.db") } };
-            for (var i = 0; i < values.Length; i++) sqlite.ArgumentList.Add($".param set @{i + 1} '{values[i]}'");
+            for (var i = 0; i < values.Length; i++) sqlite.ArgumentList.Add($".param set @{i + 1} \"'{values[i]}'\"");
             sqlite.ArgumentList.Add(sql);
             Process.Start(sqlite).WaitForExit();
         }
